@@ -134,8 +134,8 @@ namespace EggTranslator
 
             DBFileName = openFileDialog1.FileName;
             this.Text = Path.GetFileName(DBFileName);
-            // If loading fails, ds is an empty DataSet and Tables[0] below throws.
-            LoadDatabaseToPlugin(DBFileName);
+            if (!LoadDatabaseToPlugin(DBFileName))
+                return;
 
             dgvDB.DataSource = ds;
             dgvDB.DataMember = ds.Tables[0].TableName;
