@@ -227,6 +227,7 @@ namespace LuaBoard
                 {
                     case ("7z"):
                     case ("lua51"):
+                    case ("lua54"):
                     case ("luainterface"):
                     case ("sevenzipsharp"):
                     case ("luaboardplugin"):
@@ -329,10 +330,9 @@ namespace LuaBoard
             string[] LuaInfo = lp.GetInfo();
             if (LuaInfo.Length > 1)
             {
-                // Unlike toolTip_Popup, this does not check that the file exists first, so an info
-                // image path that is missing makes new Bitmap throw here.
                 if (LuaInfo[1] != null)
-                    img = new Bitmap(LuaInfo[1]);
+                    if (File.Exists(LuaInfo[1]))
+                        img = new Bitmap(LuaInfo[1]);
             }
 
             // We use high quality stuff here since the image may be
@@ -1908,7 +1908,8 @@ namespace LuaBoard
             //Compression
 
             //cannot save in folder
-            if (saveFileDialog1.InitialDirectory.ToUpper().IndexOf(LuaDir.ToUpper()) >= 0)
+            string SaveDir = Path.GetDirectoryName(saveFileDialog1.FileName) + Path.DirectorySeparatorChar;
+            if (SaveDir.ToUpper().IndexOf((LuaDir + Path.DirectorySeparatorChar).ToUpper()) >= 0)
             {
                 return;
             }
