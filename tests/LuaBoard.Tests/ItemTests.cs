@@ -14,7 +14,7 @@ public partial class LuaBoardTests
         string template = File.ReadAllText(Path.Combine(Base, "system", "NewFileTemplet.lua_"));
         Entry("Missing", "setting.FilePath = \"nowhere/game.sh\"\r\n", template);
         Entry("Broken", "", "function Plot_Check() error('plot failed') end");
-        Entry("Info", "setting.Info = \"About this entry\"\r\n");
+        Entry("Info", "setting.Info = \"About this entry\"\r\nsetting.InfoImage = \"gone.png\"\r\n");
         Start();
 
         Assert.Equal(3, Item("Missing").ImageIndex);
@@ -27,6 +27,12 @@ public partial class LuaBoardTests
         Rectangle bounds = Item("Info").Bounds;
         Raise("listView_Item_MouseMove", new MouseEventArgs(MouseButtons.None, 0, bounds.X + 2, bounds.Y + 2, 0));
         Assert.Equal("About this entry", Field<ToolTip>("toolTip").GetToolTip(Field<ListView>("listView_Item")));
+        using (Bitmap canvas = new Bitmap(200, 100))
+        using (Graphics g = Graphics.FromImage(canvas))
+        {
+            Raise("toolTip_Draw", new DrawToolTipEventArgs(g, form, form, new Rectangle(0, 0, 200, 100), "About this entry",
+                                                           Color.White, Color.Black, form.Font));
+        }
 
         Activate("Missing");
         Assert.Contains("[Missing]:File not found: nowhere/game.sh", Log);

@@ -39,8 +39,12 @@ public partial class LuaBoardTests : IDisposable
     {
         if (form != null)
             form.Close();
-        form = new LuaBoard.LuaBoard();
-        form.Show();
+        // Starting shows no dialog, such as a plug-in that fails to load.
+        Assert.Empty(Dialogs.Answer(delegate
+        {
+            form = new LuaBoard.LuaBoard();
+            form.Show();
+        }));
     }
 
     private T Field<T>(string name)
