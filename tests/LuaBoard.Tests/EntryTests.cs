@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using LuaBoard;
@@ -32,10 +31,7 @@ public partial class LuaBoardTests
         Assert.Equal("Items", LuaListView.NowNode.FullPath);
         Assert.NotNull(Item("Games"));
     }
-}
 
-public partial class LuaBoardTests
-{
     private LuaItem DropTarget(string name)
     {
         Drop("listView_Item_DragDrop", Target(name));
@@ -61,20 +57,23 @@ public partial class LuaBoardTests
     [Fact]
     public void RunWithAppLocaleGoesThroughAppLocWithTheLocaleSwitch()
     {
-        string root = Path.Combine(temp, "root");
-        Directory.CreateDirectory(Path.Combine(root, "AppPatch"));
-        string apploc = Path.Combine(root, "AppPatch", "AppLoc.exe");
-        File.Copy(Target("apploc.sh"), apploc);
-        Environment.SetEnvironmentVariable("SystemRoot", root);
         Start();
         LuaItem lp = DropTarget("game.sh");
-
         Raise("AppLocCheck", EventArgs.Empty, Field<ToolStripMenuItem>("japaneseToolStripMenuItem"));
+        Assert.Equal("/L0411", lp.apploc.key);
+        Activate("game");
+        // The AppLoc stand-in starts the target without the switch.
+        Assert.Equal(new string[] { temp }, WaitForLines(Path.Combine(temp, "game.sh.ran")));
+
+        string root = Path.Combine(temp, "root");
+        Directory.CreateDirectory(Path.Combine(root, "AppPatch"));
+        File.Copy(Target("apploc.sh"), Path.Combine(root, "AppPatch", "AppLoc.exe"));
+        Environment.SetEnvironmentVariable("SystemRoot", root);
+        Start();
         Activate("game");
 
         string[] ran = WaitForLines(Path.Combine(temp, "apploc.sh.ran"));
         Assert.Equal(new string[] { Path.Combine(temp, "game.sh"), "/L0411" }, new string[] { ran[1], ran[ran.Length - 1] });
-        Assert.Equal("/L0411", lp.apploc.key);
     }
 
     private static byte[] Link(string target, string arguments)
