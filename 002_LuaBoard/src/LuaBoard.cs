@@ -1495,9 +1495,9 @@ namespace LuaBoard
             sw.Write(string.Format("setting.FilePath = \"{0}\"\r\n",
                                   Common.GetRelativePath(MainPath, TargetFile).Replace("\\", "\\\\").Replace("\"", "\\\"")));
 
-            if (File.Exists(workingDirectory) && workingDirectory != "")
+            if (Directory.Exists(workingDirectory) && workingDirectory != "")
                 sw.Write(string.Format("setting.WorkingDirectory = \"{0}\"\r\n",
-                                      Common.GetRelativePath(workingDirectory, TargetFile).Replace("\\", "\\\\").Replace("\"", "\\\"")));
+                                      Common.GetRelativePath(MainPath, workingDirectory).Replace("\\", "\\\\").Replace("\"", "\\\"")));
             else
                 sw.Write(string.Format("setting.WorkingDirectory = \"\"\r\n"));
 
@@ -1680,6 +1680,7 @@ namespace LuaBoard
 
         private void clearToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            richTextBox_Log.Select(0, 0);
             richTextBox_Log.Clear();
         }
 

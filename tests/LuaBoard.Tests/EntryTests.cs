@@ -76,7 +76,7 @@ public partial class LuaBoardTests
         Assert.Equal(new string[] { Path.Combine(temp, "game.sh"), "/L0411" }, new string[] { ran[1], ran[ran.Length - 1] });
     }
 
-    private static byte[] Link(string target, string arguments)
+    private static byte[] Link(string target, string workingDirectory, string arguments)
     {
         MemoryStream ms = new MemoryStream();
         BinaryWriter w = new BinaryWriter(ms);
@@ -102,7 +102,7 @@ public partial class LuaBoardTests
         w.Write((byte)0);
         w.Write(path);
         w.Write((byte)0);
-        foreach (string s in new string[] { "", arguments })
+        foreach (string s in new string[] { workingDirectory, arguments })
         {
             w.Write((ushort)s.Length);
             w.Write(System.Text.Encoding.Unicode.GetBytes(s));
@@ -111,14 +111,16 @@ public partial class LuaBoardTests
     }
 
     [Fact]
-    public void DroppedShortcutToAppLocBecomesAnEntryForItsTargetArgumentsAndLocale()
+    public void DroppedShortcutToAppLocBecomesAnEntryForItsTargetArgumentsLocaleAndWorkingDirectory()
     {
         Start();
         string target = Target("game.sh");
         string apploc = Path.Combine(temp, "AppLoc.exe");
         File.WriteAllText(apploc, "");
         string lnk = Path.Combine(temp, "My Game.lnk");
-        File.WriteAllBytes(lnk, Link(apploc, string.Format("\"{0}\" /L0412 -w", target)));
+        string other = Path.Combine(temp, "other dir");
+        Directory.CreateDirectory(other);
+        File.WriteAllBytes(lnk, Link(apploc, other, string.Format("\"{0}\" /L0412 -w", target)));
 
         Drop("listView_Item_DragDrop", lnk);
 
@@ -126,6 +128,8 @@ public partial class LuaBoardTests
         Assert.Equal(target, lp.RelatedFile);
         Assert.Equal("\"-w\"", lp.Arguments);
         Assert.Equal("/L0412", lp.apploc.key);
+        Activate("My Game");
+        Assert.Equal(new string[] { other, "-w" }, WaitForLines(Path.Combine(temp, "game.sh.ran")));
     }
 
     [Fact]
@@ -158,7 +162,13 @@ public partial class LuaBoardTests
         TabControl tabs = Field<TabControl>("tabControl1");
         Assert.Equal("New form 1", tabs.SelectedTab.Text);
         Button close = (Button)tabs.SelectedTab.Controls[1];
+        // Pressed as a click does, which gives the button the focus.
+        close.Focus();
         close.PerformClick();
+        form.Refresh();
+        Application.DoEvents();
         Assert.Equal(2, tabs.TabPages.Count);
+        Assert.False(form.IsDisposed);
+        Assert.True(form.Visible);
     }
 }

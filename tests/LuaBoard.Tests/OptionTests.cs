@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using LuaBoard;
+using LuaC;
 using Xunit;
 
 public partial class LuaBoardTests
@@ -50,6 +51,10 @@ public partial class LuaBoardTests
     {
         Start();
         RichTextBox log = Field<RichTextBox>("richTextBox_Log");
+        for (int i = 0; i < 50; i++)
+            form.lua_LuaMsgEvent(form, new LuaClassMsgEventArgs(string.Format("line {0}", i), LuaClassEventType.log));
+        // A click in the scrolled box, then Ctrl+A.
+        log.Select(0, 0);
         log.SelectAll();
         string text = log.SelectedText;
         Raise("copyToolStripMenuItem_Click", EventArgs.Empty);
@@ -57,6 +62,8 @@ public partial class LuaBoardTests
 
         Raise("clearToolStripMenuItem_Click", EventArgs.Empty);
         Assert.Equal("", log.Text);
+        form.lua_LuaMsgEvent(form, new LuaClassMsgEventArgs("after", LuaClassEventType.log));
+        Assert.Equal("after", log.Text.Trim());
     }
 
     [Fact]
