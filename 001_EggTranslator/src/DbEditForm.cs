@@ -78,6 +78,7 @@ namespace EggTranslator
                         f.Incremental = int.Parse(array[2]);
                         Filters.Add(f);
                     }
+                    sr.Close();
                 }
             }
         }
@@ -132,10 +133,10 @@ namespace EggTranslator
             if (openFileDialog1.ShowDialog() != DialogResult.OK)
                 return;
 
+            if (!LoadDatabaseToPlugin(openFileDialog1.FileName))
+                return;
             DBFileName = openFileDialog1.FileName;
             this.Text = Path.GetFileName(DBFileName);
-            if (!LoadDatabaseToPlugin(DBFileName))
-                return;
 
             dgvDB.DataSource = ds;
             dgvDB.DataMember = ds.Tables[0].TableName;
@@ -159,10 +160,14 @@ namespace EggTranslator
 
         public bool LoadDatabaseToPlugin(string fileName)
         {
+            // A file that cannot be loaded leaves the open database as it was.
+            DataSet oldds = ds;
+            DataTable olddt = dt;
+            FileStream fs = null;
             try
             {
                 ds = new DataSet();
-                FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+                fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
                 XmlTextReader xr = new XmlTextReader(fs);
                 // A null resolver keeps the reader from fetching external DTDs or entities named
                 // in the file.
@@ -177,6 +182,12 @@ namespace EggTranslator
             }
             catch (System.Exception err)
             {
+                if (fs != null)
+                    fs.Close();
+                ds = oldds;
+                dt = olddt;
+                if (dt != null)
+                    CreateHash_Table();
                 System.Windows.Forms.MessageBox.Show(err.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 return false;
             }
@@ -285,6 +296,8 @@ namespace EggTranslator
             }
             catch (System.Exception err)
             {
+                if (ds.Tables[0].Columns.Contains("Change"))
+                    ds.Tables[0].Columns.Remove("Change");
                 MessageBox.Show(err.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
 
@@ -296,6 +309,7 @@ namespace EggTranslator
             String EDID = Path.GetFileNameWithoutExtension(fi.Name);
             StreamReader sr = new StreamReader(fi.FullName, System.Text.Encoding.Default);
             String cont = sr.ReadToEnd();
+            sr.Close();
             cont = BethesdaTxtConvert.decode(cont);
             bool fill = false;
             DataRow dr = GetDataRow_EDID(EDID);
@@ -367,6 +381,7 @@ namespace EggTranslator
 
 
             }
+            sr.Close();
             for (int j = 0; j < edid.Count; j++)
             {
                 string EDID = edid[j];
@@ -437,6 +452,7 @@ namespace EggTranslator
 
 
             }
+            sr.Close();
             for (int j = 0; j < edid.Count; j++)
             {
                 string EDID = edid[j];
@@ -522,7 +538,7 @@ namespace EggTranslator
                     }
                     // Each collected line is one body part, in order. They are matched as EDID[1],
                     // EDID[2], ...
-                    FillData_BodyParts(FormID, CheckEDID(FormID, cont[1]), BPD);
+                    FillData_BodyParts(FormID, CheckEDID(FormID, cont.Length > 1 ? cont[1] : ""), BPD);
                     continue;
                 }
 
@@ -595,7 +611,7 @@ namespace EggTranslator
                 }
                 else if (tag == "QS")
                 {
-                    if (cont.Length <= 4) continue;
+                    if (cont.Length <= 3) continue;
                     {
                         String FormID = cont[0].Substring(cont[0].Length - 8);
                         string EDID = CheckEDID(FormID, cont[1]);

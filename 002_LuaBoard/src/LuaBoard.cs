@@ -393,6 +393,7 @@ namespace LuaBoard
 
 
                 e.Graphics.DrawImage(img, myImageRectangle);
+                img.Dispose();
 
                 e.Graphics.DrawString(
                     e.ToolTipText,
@@ -500,7 +501,7 @@ namespace LuaBoard
                         if (size.Width < myInternalImageWidth)
                             size.Width = myInternalImageWidth;
                     }
-
+                    img.Dispose();
                 }
                 else
                 {
@@ -1216,6 +1217,7 @@ namespace LuaBoard
             FileInfo[] bfile = tmp_lp.dir.GetFiles(@"Background.*");
 
             bool bimg = false;
+            Image oldimg = this.listView_Item.BackgroundImage;
             foreach (FileInfo bf in bfile)
             {
                 string xpattern = bf.Extension.ToLower();//副檔名
@@ -1240,6 +1242,8 @@ namespace LuaBoard
             {
                 this.listView_Item.BackgroundImage = null;
             }
+            if (oldimg != null)
+                oldimg.Dispose();
 
 
 
@@ -1412,7 +1416,7 @@ namespace LuaBoard
             while (extension == ".lnk")
             {
                 Shell32.ShellClass shl = new Shell32.ShellClass();
-                Shell32.Folder f = shl.NameSpace(workingDirectory);
+                Shell32.Folder f = shl.NameSpace(Path.GetDirectoryName(TargetFile));
                 Shell32.FolderItem item = f.ParseName(Path.GetFileName(TargetFile));
 
                 if (item == null)
@@ -1428,9 +1432,12 @@ namespace LuaBoard
                 string loc;
                 loc = "";
 
-                if (link.GetIconLocation(out loc) == 1)
+                int iconIndex = link.GetIconLocation(out loc);
+                if (loc != "")
                 {
                     iconL.File = loc;
+                    if (iconIndex >= 0)
+                        iconL.Index = iconIndex;
                 }
                 else
                     iconL.File = TargetFile;

@@ -37,9 +37,9 @@ namespace FommSupportLibrary
         public void RegisterLuaFunction(Lua lua)
         {
             this.lua = lua;
-            // Only GetXmlItem is exposed to scripts; SetFOMMGamePath and NewXmlItem stay callable
-            // from C# only.
+            // NewXmlItem stays callable from C# only.
             lua.RegisterFunction("GetXmlItem", this, this.GetType().GetMethod("GetXmlItem"));
+            lua.RegisterFunction("SetFOMMGamePath", this, this.GetType().GetMethod("SetFOMMGamePath"));
         }
 
         #endregion
@@ -86,7 +86,7 @@ namespace FommSupportLibrary
                 XmlNode rootNode = xmlInfoDoc.SelectSingleNode("configuration/userSettings/Fomm.Properties.Settings");
 
                 // If the settings section is missing, SelectSingleNode returns null and this line
-                // throws; the catch below then leaves the file unchanged.
+                // throws; the catch below passes that on with the file unchanged.
                 if (rootNode.LocalName == null) {
                     return;
                 }
@@ -138,6 +138,7 @@ namespace FommSupportLibrary
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
 

@@ -78,9 +78,9 @@ public class DbEditFormTests : IDisposable
         return dt.Select(string.Format("EDID = '{0}'", edid))[0][column].ToString();
     }
 
-    private void WriteImportFolder(string import)
+    private static Dictionary<string, string> ImportFiles()
     {
-        Dictionary<string, string> files = new Dictionary<string, string>
+        return new Dictionary<string, string>
         {
             { "AM_ammo.txt", "0001AAAA\tAmmoEd\tShort\tAbb" },
             { "BP_body.txt", "FormID:0001BBBB\tBodyEd\n\"Head\"\nTorso" },
@@ -96,20 +96,19 @@ public class DbEditFormTests : IDisposable
             { "MessageExport/MsgEd.txt", "Message body\n---\nButton" },
             { "TerminalExport/TermEd.txt", "Welcome\n---\nItem|Result" },
         };
+    }
+
+    private List<string> Import(Dictionary<string, string> files)
+    {
+        string import = Path.Combine(dir, "import" + Guid.NewGuid().ToString("N"));
         foreach (KeyValuePair<string, string> f in files)
         {
             string path = Path.Combine(import, f.Key);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, f.Value);
         }
-    }
-
-    private void Import()
-    {
-        string import = Path.Combine(dir, "import");
-        WriteImportFolder(import);
         form.folderBrowserDialog1.SelectedPath = import;
-        Dialogs.Answer(delegate { Dialogs.Raise(form, "buttonImport_Click", EventArgs.Empty); });
+        return Dialogs.Answer(delegate { Dialogs.Raise(form, "buttonImport_Click", EventArgs.Empty); });
     }
 
     [Fact]
@@ -136,15 +135,42 @@ public class DbEditFormTests : IDisposable
         Assert.False(Dialogs.Field<Button>(form, "buttonImport").Enabled);
         Assert.False(Dialogs.Field<Button>(form, "btnOk").Enabled);
 
-        LoadDB(WriteDatabase());
+        string db = WriteDatabase();
+        LoadDB(db);
         Assert.True(Dialogs.Field<Button>(form, "buttonImport").Enabled);
+
+        // A failed load keeps the database that was open: Save still writes that one.
+        Assert.Equal(new string[] { "Load Plugin Database", "Error" }, LoadDB(path).ToArray());
+        Assert.Equal("db.xml", form.Text);
+        Dialogs.Raise(form, "btnOk_Click", EventArgs.Empty);
+        Assert.Equal("this is not xml", File.ReadAllText(path));
+        Assert.Equal(new string[] { "Load Plugin Database" }, LoadDB(db).ToArray());
+        Assert.Equal(Rows.Length, Table().Rows.Count);
+    }
+
+    [Fact]
+    public void ImportGoesOnPastABodyPartHeaderWithoutEdidAndDropsItsColumnAfterAFailure()
+    {
+        LoadDB(WriteDatabase());
+
+        Dictionary<string, string> files = new Dictionary<string, string>
+        {
+            { "BP_body.txt", "FormID:0001BBBB\nNo row\nFormID:0001BBBB\tBodyEd\nHead" },
+        };
+        Assert.DoesNotContain("Error", Import(files));
+        Assert.Equal("Head", Full(Table(), "BodyEd[1]"));
+
+        files["DL_dialog.txt"] = "0001CCCC\tTopicA\tTopicB\tnot a number\tHello";
+        Assert.Contains("Error", Import(files));
+        Assert.False(Table().Columns.Contains("Change"));
+        Assert.DoesNotContain("Error", Import(ImportFiles()));
     }
 
     [Fact]
     public void ImportFillsEveryKindOfExportAndLogsWhatHasNoRow()
     {
         LoadDB(WriteDatabase());
-        Import();
+        Import(ImportFiles());
         DataTable dt = Table();
 
         Assert.Equal("Short", Full(dt, "AmmoEd[ShortName]"));
@@ -178,7 +204,7 @@ public class DbEditFormTests : IDisposable
     {
         string path = WriteDatabase();
         LoadDB(path);
-        Import();
+        Import(ImportFiles());
         Dialogs.Raise(form, "btnOk_Click", EventArgs.Empty);
 
         form.Close();

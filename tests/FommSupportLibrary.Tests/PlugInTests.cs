@@ -83,8 +83,9 @@ public class PlugInTests : IDisposable
     }
 
     [Fact]
-    public void GetXmlItemIsCallableFromALuaScript()
+    public void GetXmlItemAndSetFOMMGamePathAreCallableFromALuaScript()
     {
+        string path = WriteConfig("fomm.exe_Url_a", "1.0.0.0", DateTime.Now);
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(Config);
         PlugIn plugin = new PlugIn();
@@ -96,6 +97,9 @@ public class PlugInTests : IDisposable
             object[] result = lua.DoString("return GetXmlItem(settings, 'rememberGameMode').InnerText");
 
             Assert.Equal("False", result[0]);
+
+            lua.DoString("SetFOMMGamePath('/games/fo3', 'Fallout3')");
+            Assert.Equal("/games/fo3", Setting(path, "fallout3WorkingDirectory"));
         }
     }
 }
