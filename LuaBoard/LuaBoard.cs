@@ -87,7 +87,7 @@ namespace LuaBoard
 
         private string MainPath = System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
 
-        private List<Label> LableList = new List<Label>();           //目錄前進橫幅中的label
+        private List<Label> LabelList = new List<Label>();           //目錄前進橫幅中的label
 
         private StringFormat myTextFormat = new StringFormat();
         private Rectangle myImageRectangle;
@@ -992,11 +992,11 @@ namespace LuaBoard
 
         private void InitDirLabel(string FullPath)
         {
-            foreach (Label l in LableList)
+            foreach (Label l in LabelList)
             {
                 splitContainer1.Panel1.Controls.Remove(l); l.Dispose();
             }
-            LableList.Clear();
+            LabelList.Clear();
 
 
             // Builds a breadcrumb of clickable labels joined by ">" separators; the last segment
@@ -1028,7 +1028,7 @@ namespace LuaBoard
                 label.Tag = LuaListView.GetTreeNode(tpath);
 
 
-                LableList.Add(label);
+                LabelList.Add(label);
                 splitContainer1.Panel1.Controls.Add(label);
 
                 i++;
@@ -1040,7 +1040,7 @@ namespace LuaBoard
                     label.Text = ">";
                     label.Name = "LabelPath" + i + "_";
 
-                    LableList.Add(label);
+                    LabelList.Add(label);
                     splitContainer1.Panel1.Controls.Add(label);
 
                     // Path segments are joined with "/" to match the lookup key that GetTreeNode
@@ -1050,16 +1050,16 @@ namespace LuaBoard
 
             }
 
-            ReflashDirLabel();
+            RefreshDirLabel();
 
         }
 
-        private void ReflashDirLabel()
+        private void RefreshDirLabel()
         {
             int xpos = 3;
-            int LableHide = 0;
+            int LabelHide = 0;
             int winWidth = this.splitContainer1.Panel1.Width;
-            foreach (Label l in LableList)
+            foreach (Label l in LabelList)
             {
                 l.Location = new Point(xpos, 3);
                 l.Size = new System.Drawing.Size(l.PreferredWidth, l.PreferredHeight);
@@ -1070,21 +1070,21 @@ namespace LuaBoard
             // round, until the breadcrumb fits the panel or every label has been tried.
             while (xpos > winWidth)
             {
-                LableHide++;
-                if (LableHide >= LableList.Count)
+                LabelHide++;
+                if (LabelHide >= LabelList.Count)
                     break;
 
                 int i = 0;
                 //hide link
-                for (int x = 0; x < LableList.Count - 1; x++)
+                for (int x = 0; x < LabelList.Count - 1; x++)
                 {
                     // Only labels carrying a tree node are links; the ">" separators have no Tag
                     // and are never shortened.
-                    if (LableList[x].Tag != null)
+                    if (LabelList[x].Tag != null)
                     {
-                        LableList[x].Text = @"/";
+                        LabelList[x].Text = @"/";
                         i++;
-                        if (i >= LableHide)
+                        if (i >= LabelHide)
                         {
                             break;
                         }
@@ -1093,7 +1093,7 @@ namespace LuaBoard
 
 
                 xpos = 3;
-                foreach (Label l in LableList)
+                foreach (Label l in LabelList)
                 {
                     l.Location = new Point(xpos, 3);
                     l.Size = new System.Drawing.Size(l.PreferredWidth, l.PreferredHeight);
@@ -1102,31 +1102,31 @@ namespace LuaBoard
 
             }
 
-            LableHide = 0;
+            LabelHide = 0;
             // Second pass, used only if shortening was not enough: labels are removed from index 1
             // onward, keeping the first label and the last three, one more on each round.
             while (xpos > winWidth)
             {
-                LableHide++;
+                LabelHide++;
                 // Stops once the count of rounds reaches the number of labels, so this loop always
                 // ends even if the row never fits.
-                if (LableHide >= LableList.Count)
+                if (LabelHide >= LabelList.Count)
                     return;
 
 
                 int j = 0;
 
                 //remove label
-                for (int x = 1; x < LableList.Count - 3; x++)
+                for (int x = 1; x < LabelList.Count - 3; x++)
                 {
-                    this.splitContainer1.Panel1.Controls.Remove(LableList[x]);
-                    LableList[x].Dispose();
+                    this.splitContainer1.Panel1.Controls.Remove(LabelList[x]);
+                    LabelList[x].Dispose();
                     j++;
                     // Removing at x shifts the next label down to x, so x is stepped back to visit
                     // that same index again.
-                    LableList.Remove(LableList[x]);
+                    LabelList.Remove(LabelList[x]);
                     x--;
-                    if (j >= LableHide)
+                    if (j >= LabelHide)
                     {
                         break;
                     }
@@ -1134,7 +1134,7 @@ namespace LuaBoard
 
 
                 xpos = 3;
-                foreach (Label l in LableList)
+                foreach (Label l in LabelList)
                 {
                     if (l != null)
                     {
