@@ -74,7 +74,7 @@ namespace LuaBoard
         private static Color myBorderColor = Color.DarkRed;
         private static Font myFont = new Font("Arial", 9F);
 
-        private List<IPlugin> ipi = new List<IPlugin>();
+        private List<IPlugin> plugins = new List<IPlugin>();
 
         private bool Ready;
 
@@ -217,13 +217,13 @@ namespace LuaBoard
             {
                 // Load the assembly into the current application domain
                 // and look for classes that implement IPlugin.
-                string pluginPath = Path.GetFileNameWithoutExtension(pluginPaths[i]);
+                string pluginName = Path.GetFileNameWithoutExtension(pluginPaths[i]);
 
-                bool isLoad = false;
+                bool isOwnLibrary = false;
 
                 // These are the program's own libraries and not plugins; they are matched by name
                 // without case.
-                switch (pluginPath.ToLower())
+                switch (pluginName.ToLower())
                 {
                     case ("7z"):
                     case ("lua51"):
@@ -231,11 +231,11 @@ namespace LuaBoard
                     case ("luainterface"):
                     case ("sevenzipsharp"):
                     case ("luaboardplugin"):
-                        isLoad = true;
+                        isOwnLibrary = true;
                         break;
                 }
 
-                if (!isLoad)
+                if (!isOwnLibrary)
                 {
                     Type type = null;
                     try
@@ -244,10 +244,10 @@ namespace LuaBoard
                         Assembly a = null;
                         // Loading by simple name looks the assembly up through normal binding, so
                         // the DLL must sit where the application resolves assemblies.
-                        a = Assembly.Load(pluginPath);
+                        a = Assembly.Load(pluginName);
                         if (a != null)
                         {
-                            type = a.GetType(pluginPath + ".PlugIn");
+                            type = a.GetType(pluginName + ".PlugIn");
                         }
                     }
                     catch (Exception ex)
@@ -273,12 +273,12 @@ namespace LuaBoard
                             //set host
                             plugin.Host = this.LuaBoardHost;
 
-                            string Message = string.Format("Loaded plugin : {0}.dll", pluginPath);
+                            string Message = string.Format("Loaded plugin : {0}.dll", pluginName);
 
                             lua_LuaMsgEvent(this, new LuaClassMsgEventArgs(Message, LuaClassEventType.log_debug));
 
                             // Add the plugin to the plugin list.
-                            ipi.Add(plugin);
+                            plugins.Add(plugin);
                         }
                     }
                     catch (Exception ex)
@@ -296,19 +296,19 @@ namespace LuaBoard
         /// </summary>
         public void RegisterLua(Lua lua)
         {
-            if (ipi == null)
+            if (plugins == null)
                 return;
-            for (int i = 0; i < ipi.Count; i++)
+            for (int i = 0; i < plugins.Count; i++)
             {
-                if (ipi[i] != null)
+                if (plugins[i] != null)
                 {
                     try
                     {
-                        ipi[i].RegisterLuaFunction(lua);
+                        plugins[i].RegisterLuaFunction(lua);
                     }
                     catch
                     {
-                        string mes = string.Format("{0}:Register error.", ipi[i].Name);
+                        string mes = string.Format("{0}:Register error.", plugins[i].Name);
                         lua_LuaMsgEvent(this, new LuaClassMsgEventArgs(mes, LuaClassEventType.log_error));
                     }
                 }
@@ -1220,8 +1220,8 @@ namespace LuaBoard
             Image oldimg = this.listView_Item.BackgroundImage;
             foreach (FileInfo bf in bfile)
             {
-                string xpattern = bf.Extension.ToLower();//副檔名
-                switch (xpattern)
+                string extension = bf.Extension.ToLower();//副檔名
+                switch (extension)
                 {
                     case (".jpg"):
                     case (".jpeg"):
@@ -1520,13 +1520,13 @@ namespace LuaBoard
             sw.Close();
 
             //encode
-            string k = System.Text.Encoding.Default.WebName;//local code
+            string cpName = System.Text.Encoding.Default.WebName;//local code
 
-            sw = new StreamWriter(Path.Combine(NewFolder, k + ".ini"),
+            sw = new StreamWriter(Path.Combine(NewFolder, cpName + ".ini"),
                                      false,
                                      System.Text.Encoding.Unicode);
             sw.Write(string.Format("[{0}]\n{1}={1}\n",
-                                     k, title));
+                                     cpName, title));
             sw.Close();
 
 
@@ -1733,12 +1733,12 @@ namespace LuaBoard
             {
                 tmpTitle = title + i.ToString();
 
-                bool IsOk = false;
+                bool IsTaken = false;
                 foreach (FileInfo fi in filep)
                 {
                     if (fi.Name == tmpTitle)
                     {
-                        IsOk = true;
+                        IsTaken = true;
                         break;
                     }
                 }
@@ -1747,12 +1747,12 @@ namespace LuaBoard
                 {
                     if (di.Name == tmpTitle)
                     {
-                        IsOk = true;
+                        IsTaken = true;
                         break;
                     }
                 }
 
-                if (!IsOk)
+                if (!IsTaken)
                     break;
 
                 i++;
@@ -1822,12 +1822,12 @@ namespace LuaBoard
             {
                 tmpTitle = title + i.ToString();
 
-                bool IsOk = false;
+                bool IsTaken = false;
                 foreach (FileInfo fi in filep)
                 {
                     if (fi.Name == tmpTitle)
                     {
-                        IsOk = true;
+                        IsTaken = true;
                         break;
                     }
                 }
@@ -1836,12 +1836,12 @@ namespace LuaBoard
                 {
                     if (di.Name == tmpTitle)
                     {
-                        IsOk = true;
+                        IsTaken = true;
                         break;
                     }
                 }
 
-                if (!IsOk)
+                if (!IsTaken)
                     break;
 
                 i++;
@@ -1871,13 +1871,13 @@ namespace LuaBoard
                                   tmpTitle));
             sw.Close();
             //encode
-            string k = System.Text.Encoding.Default.WebName;//local code
+            string cpName = System.Text.Encoding.Default.WebName;//local code
 
-            sw = new StreamWriter(Path.Combine(NewFolder, k + ".ini"),
+            sw = new StreamWriter(Path.Combine(NewFolder, cpName + ".ini"),
                                      false,
                                      System.Text.Encoding.Unicode);
             sw.Write(string.Format("[{0}]\n{1}={1}\n",
-                                     k, tmpTitle));
+                                     cpName, tmpTitle));
             sw.Close();
 
 
