@@ -106,8 +106,6 @@ namespace LuaBoard
             InitializeComponent();
 
 
-            TabPage tp = new TabPage(@"test");
-
             this.toolTip.Popup += new PopupEventHandler(toolTip_Popup);
             this.toolTip.Draw += new DrawToolTipEventHandler(toolTip_Draw);
 
@@ -241,10 +239,9 @@ namespace LuaBoard
                     try
                     {
 
-                        Assembly a = null;
                         // Loading by simple name looks the assembly up through normal binding, so
                         // the DLL must sit where the application resolves assemblies.
-                        a = Assembly.Load(pluginName);
+                        Assembly a = Assembly.Load(pluginName);
                         if (a != null)
                         {
                             type = a.GetType(pluginName + ".PlugIn");
@@ -518,10 +515,8 @@ namespace LuaBoard
         {
             Properties.Settings shareSetting = Properties.Settings.Default;
 
-            int screen_width = 800;
-            int screen_height = 600;
-            screen_width = Screen.PrimaryScreen.Bounds.Width;
-            screen_height = Screen.PrimaryScreen.Bounds.Height;
+            int screen_width = Screen.PrimaryScreen.Bounds.Width;
+            int screen_height = Screen.PrimaryScreen.Bounds.Height;
 
             // A saved position is restored only if it lies on the primary screen, at least 40
             // pixels inside its right and bottom edges; a (0,0) location means nothing was saved.
@@ -619,9 +614,7 @@ namespace LuaBoard
             // The caret is moved to the end so SelectedText appends, and the colour set just
             // before it applies only to the text added.
             richTextBox_Log.Focus();
-            int size = 0;
-            size = richTextBox_Log.Text.Length;
-            richTextBox_Log.SelectionStart = size;
+            richTextBox_Log.SelectionStart = richTextBox_Log.Text.Length;
 
             switch (e.EventType)
             {
@@ -1151,8 +1144,7 @@ namespace LuaBoard
         void LabelPath_Click(Object sender, EventArgs e)
         {
             Label lb = (Label)sender;
-            TreeNode tn;
-            tn = (TreeNode)lb.Tag;
+            TreeNode tn = (TreeNode)lb.Tag;
             EnterList(tn);
         }
 
@@ -1163,8 +1155,7 @@ namespace LuaBoard
             // not keep resetting the tooltip.
             if (this.toolTip.Tag == lb)
                 return;
-            TreeNode tn;
-            tn = (TreeNode)lb.Tag;
+            TreeNode tn = (TreeNode)lb.Tag;
 
             string Title = tn.Text;
 
@@ -1184,10 +1175,9 @@ namespace LuaBoard
         /// </summary>
         void EnterList(TreeNode tn)
         {
-            TreeNode tmp_tn = tn;
             this.listView_Item.Items.Clear();
 
-            LuaItem tmp_lp = (LuaItem)(tmp_tn.Tag);
+            LuaItem tmp_lp = (LuaItem)tn.Tag;
 
             ListViewItem lv = null;
 
@@ -1210,7 +1200,7 @@ namespace LuaBoard
             }
 
 
-            tmp_tn.Nodes.Clear();
+            tn.Nodes.Clear();
             LuaListView.LoadRootLoopDir(tmp_lp.dir, tn, tmp_lp, 0);
 
             //set folder background
@@ -1315,8 +1305,8 @@ namespace LuaBoard
 
 
             listView_Item.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
-            LuaListView.NowNode = tmp_tn;
-            InitDirLabel(tmp_tn.FullPath);
+            LuaListView.NowNode = tn;
+            InitDirLabel(tn.FullPath);
 
             // A full collection is forced after a reload, presumably to release the images and
             // items dropped by the rebuild.
@@ -1430,7 +1420,6 @@ namespace LuaBoard
                 workingDirectory = link.WorkingDirectory;
                 Arguments = link.Arguments;
                 string loc;
-                loc = "";
 
                 int iconIndex = link.GetIconLocation(out loc);
                 if (loc != "")
@@ -2081,8 +2070,7 @@ namespace LuaBoard
 
         private void richTextBox_Log_LinkClicked(object sender, LinkClickedEventArgs e)
         {
-            ProcessStartInfo ProcessInfo;
-            ProcessInfo = new ProcessStartInfo(e.LinkText);
+            ProcessStartInfo ProcessInfo = new ProcessStartInfo(e.LinkText);
 
             Process.Start(ProcessInfo);
         }
