@@ -97,7 +97,7 @@ namespace LuaBoard
         private Brush myTextBrush = new SolidBrush(Color.Black);
         private Brush myBorderBrush = new SolidBrush(myBorderColor);
         private Size mySize = new Size(TOOLTIP_WIDTH, TOOLTIP_HEIGHT);
-        private int myInternalImageWidth = 200;
+        private int myInternalImageWidth = DEFAULT_IMAGE_WIDTH;
         private int myInternalImageHeight = 200;
         private bool myAutoSize = true;
 
@@ -178,9 +178,7 @@ namespace LuaBoard
 
             saveFileDialog1.Title = lang.GetString(exportTo7zipToolStripMenuItem.Text);
 
-            // Assumes the combo box holds exactly the six levels from the designer; more or fewer
-            // would be mishandled.
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < comboBox_Option_CmpLevel.Items.Count; i++)
             {
                 string name = lang.GetString(comboBox_Option_CmpLevel.Items[i].ToString());
 
