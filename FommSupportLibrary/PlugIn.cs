@@ -93,29 +93,29 @@ namespace FommSupportLibrary
 
                 // Each of the three settings is added if absent or overwritten if different, so
                 // running this twice with the same arguments leaves the file unchanged.
-                System.Xml.XmlNode remenberNode = GetXmlItem(rootNode, "rememberGameMode");
-                if (remenberNode == null)
+                System.Xml.XmlNode rememberNode = GetXmlItem(rootNode, "rememberGameMode");
+                if (rememberNode == null)
                 {
                     NewXmlItem(ref xmlInfoDoc, "rememberGameMode", "True");
                 }
                 else
                 {
-                    if (remenberNode.InnerText != "True")
+                    if (rememberNode.InnerText != "True")
                     {
-                        remenberNode.InnerText = "True";
+                        rememberNode.InnerText = "True";
                     }
                 }
 
-                System.Xml.XmlNode rememberdNode = GetXmlItem(rootNode, "rememberedGameMode");
-                if (rememberdNode == null)
+                System.Xml.XmlNode rememberedNode = GetXmlItem(rootNode, "rememberedGameMode");
+                if (rememberedNode == null)
                 {
                     NewXmlItem(ref xmlInfoDoc, "rememberedGameMode", GameMode);
                 }
                 else
                 {
-                    if (rememberdNode.InnerText != GameMode)
+                    if (rememberedNode.InnerText != GameMode)
                     {
-                        rememberdNode.InnerText = GameMode;
+                        rememberedNode.InnerText = GameMode;
                     }
                 }
 
@@ -229,23 +229,23 @@ namespace FommSupportLibrary
             // <value>True</value>
             System.Xml.XmlNode valueText = configXmlDoc.CreateNode(XmlNodeType.Text, "", "");
             valueText.Value = Value;
-            System.Xml.XmlNode valueValue = configXmlDoc.CreateNode(XmlNodeType.Element, "value", "");
-            valueValue.AppendChild(valueText);
+            System.Xml.XmlNode valueElement = configXmlDoc.CreateNode(XmlNodeType.Element, "value", "");
+            valueElement.AppendChild(valueText);
             // <setting name="rememberGameMode" serializeAs="String">
-            System.Xml.XmlNode settingValue = configXmlDoc.CreateNode(XmlNodeType.Element, "setting", "");
+            System.Xml.XmlNode settingElement = configXmlDoc.CreateNode(XmlNodeType.Element, "setting", "");
             // Builds <setting name="..." serializeAs="String"><value>Value</value></setting>, the
             // same shape GetXmlItem reads back.
-            settingValue.AppendChild(valueValue);
-            System.Xml.XmlAttribute xmlElm = configXmlDoc.CreateAttribute("name");
-            xmlElm.Value = Name;
-            settingValue.Attributes.Append(xmlElm);
-            xmlElm = configXmlDoc.CreateAttribute("serializeAs");
-            xmlElm.Value = "String";
-            settingValue.Attributes.Append(xmlElm);
+            settingElement.AppendChild(valueElement);
+            System.Xml.XmlAttribute xmlAttr = configXmlDoc.CreateAttribute("name");
+            xmlAttr.Value = Name;
+            settingElement.Attributes.Append(xmlAttr);
+            xmlAttr = configXmlDoc.CreateAttribute("serializeAs");
+            xmlAttr.Value = "String";
+            settingElement.Attributes.Append(xmlAttr);
             // Looks the section up again in the document passed in, so the new setting is attached
             // to that document's own node tree.
             System.Xml.XmlNode xmlSubNode = configXmlDoc.SelectSingleNode("configuration/userSettings/Fomm.Properties.Settings");
-            xmlSubNode.AppendChild(settingValue);
+            xmlSubNode.AppendChild(settingElement);
         }
     }
     #endregion
