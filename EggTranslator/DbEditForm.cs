@@ -352,7 +352,7 @@ namespace EggTranslator
             // Entry numbering starts at 1 to match the "[ITXT1]" keys.
             int i = 1;
             bool box = false;
-            String m1 = "";
+            String body = "";
             while ((line = sr.ReadLine()) != null)
             {
                 if (line == "---" && box == false)
@@ -361,7 +361,7 @@ namespace EggTranslator
                     // name. Each later line is one entry. For file "Msg": body -> "Msg", next
                     // lines -> "Msg[ITXT1]", "Msg[ITXT2]".
                     edid.Add(String.Format("{0}", FileName));
-                    cont.Add(m1.Trim());
+                    cont.Add(body.Trim());
                     box = true;
                 }
                 else if (box == true)
@@ -372,10 +372,10 @@ namespace EggTranslator
                 }
                 else
                 {
-                    if (m1 == "")
-                        m1 = BethesdaTxtConvert.decode(line);
+                    if (body == "")
+                        body = BethesdaTxtConvert.decode(line);
                     else
-                        m1 = m1 + Environment.NewLine + BethesdaTxtConvert.decode(line);
+                        body = body + Environment.NewLine + BethesdaTxtConvert.decode(line);
 
                 }
 
@@ -411,14 +411,14 @@ namespace EggTranslator
             List<String> cont = new List<string>();
             int i = 0;
             bool box = false;
-            String m1 = ""; ;
+            String welcome = "";
             while ((line = sr.ReadLine()) != null)
             {
                 if (line == "---" && box == false)
                 {
                     // Text before "---" is the terminal's welcome text, keyed "File[Welcom]".
                     edid.Add(String.Format("{0}[Welcom]", FileName));
-                    cont.Add(m1.Trim());
+                    cont.Add(welcome.Trim());
                     box = true;
                 }
                 else if (box == true)
@@ -444,10 +444,10 @@ namespace EggTranslator
                 }
                 else
                 {
-                    if (m1 == "")
-                        m1 = BethesdaTxtConvert.decode(line);
+                    if (welcome == "")
+                        welcome = BethesdaTxtConvert.decode(line);
                     else
-                        m1 = m1 + Environment.NewLine + BethesdaTxtConvert.decode(line);
+                        welcome = welcome + Environment.NewLine + BethesdaTxtConvert.decode(line);
                 }
 
 
@@ -795,7 +795,7 @@ namespace EggTranslator
             // with the field chosen by its type.
             string key = string.Format("{0}[DESC]", EDID);
             DataRow dr = GetDataRow_EDID(key);
-            string filed;
+            string field;
             string TYPE;
             if (dr != null)
             {
@@ -812,18 +812,18 @@ namespace EggTranslator
             if (dr != null)
             {
                 TYPE = dr["Type"].ToString();
-                filed = "FULL";
+                field = "FULL";
                 switch (TYPE)
                 {
                     case "MGEF":
                     case "LSCR":
                     case "AVIF":
-                        filed = "FULL";
+                        field = "FULL";
                         break;
                     // For these types the description lives in ExtraData, not FULL.
                     case "PERK":
                     case "TERM":
-                        filed = "ExtraData";
+                        field = "ExtraData";
                         break;
                     default:
 
@@ -833,9 +833,9 @@ namespace EggTranslator
 
 
                 if (DATA != "")
-                    dr[filed] = BethesdaTxtConvert.decode(DATA);
+                    dr[field] = BethesdaTxtConvert.decode(DATA);
                 else
-                    dr[filed] = "<*empty*>";
+                    dr[field] = "<*empty*>";
                 dr["Change"] = "true";
                 return true;
 
@@ -951,11 +951,11 @@ namespace EggTranslator
         /// <summary>
         /// プラグイン格納用DataSetにクエストのクエストステージを格納
         /// </summary>
-        private bool FillData_QS(string EDID, string QOBJno, string DATA)
+        private bool FillData_QS(string EDID, string Index, string DATA)
         {
             bool fill = false;
 
-            string key = string.Format("{0}[{1}]", EDID, QOBJno);
+            string key = string.Format("{0}[{1}]", EDID, Index);
             DataRow dr = GetDataRow_EDID(key);
 
             if (dr != null)
@@ -973,7 +973,7 @@ namespace EggTranslator
             }
 
             if (!fill && DATA != "")
-                OutputLog(string.Format("(QuestStage)Unknow EDID:{0} No:{1}", EDID, QOBJno));
+                OutputLog(string.Format("(QuestStage)Unknow EDID:{0} No:{1}", EDID, Index));
 
             return fill;
         }
