@@ -1752,8 +1752,8 @@ namespace LuaBoard
                 return;
             }
 
-            // Paths of 248 characters or more are refused up front, since that is the directory
-            // length limit of the framework's path APIs.
+            // Paths longer than 248 characters are refused up front, near the directory length
+            // limit of the framework's path APIs.
             if ((NewFolder).Length > 248)
             {
                 MessageBox.Show(lang.GetString("Can not create file.") + " Path is too long.", lang.GetString("Error"), MessageBoxButtons.OKCancel, MessageBoxIcon.Error);
